@@ -1,8 +1,6 @@
 using Identity.Product.Services;
-using Identity.Product.Services.AccountController;
 using Identity.Product.Services.Interfaces;
 using Identity.Product.Services.Model;
-using Identity.Product.UI;
 using Identity.Product.UI.Interfaces;
 using InteropDependencies.ExternalWebAccess;
 using InteropDependencies.Registration;
@@ -27,7 +25,7 @@ namespace IdentityIntegration
         /// </summary>
         IAccountController CreateAccountController(ProductData productData, UserProfile userProfile, ITrialManager trialManager,
                                                    IUserAction userAction, IUnlocker unlocker, IAccountListener accountListener,
-                                                   IContentProvider contentProvider, Func<SignInControl> signInControlProvider, ServerEnum server,
+                                                   IContentProvider contentProvider, Func<SignInControl> signInControlProvider, AccountController.ServerEnum server,
                                                    IDispatcherService dispatcherService,
                                                    IApplicationMainWindowWrapper applicationMainWindowWrapper);
 

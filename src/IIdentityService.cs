@@ -1,3 +1,5 @@
+using System.Windows;
+
 namespace IdentityIntegration
 {
     /// <summary>
@@ -9,4 +11,18 @@ namespace IdentityIntegration
     public delegate bool IsBusinessLicense();
 
     public delegate bool IsSignedIn();
+
+    /// <summary>
+    /// The host's sign-in state and identity window, which the unlockers and the trial manager use.
+    /// </summary>
+    public interface IIdentityService
+    {
+        bool IsSignedIn();
+
+        void RefreshUserProfile();
+
+        Window GetIdentityWindow();
+
+        string GetSignInToken();
+    }
 }

@@ -3,9 +3,8 @@ using System.Windows;
 using WPFCommonFiles.CustomControls;
 using IdentityIntegration.ViewModels;
 using WPFCommonFiles.DataTypes;
-using WPFElementsRes.Properties;
+using ElementsRes = WPFElementsRes.Properties.Resources;
 using WPFSharedFiles.Dialogs;
-using WPFSharedFiles.Helpers;
 using WPFCommonFiles.Extensibility.Dialogs;
 
 namespace IdentityIntegration.UI
@@ -34,9 +33,9 @@ namespace IdentityIntegration.UI
         /// </summary>
         private bool ShowConfirmationDialog()
         {
-            var title = string.Format(Resources.IDS_License_Offline_Activation_Cancel_Confirmation, EditionConstantsCS.EditionConstants.ProductName);
-            var submitButton = Resources.IDS_Continue;
-            var cancelButton = Resources.IDS_Exit;
+            var title = string.Format(ElementsRes.IDS_License_Offline_Activation_Cancel_Confirmation, EditionConstantsCS.EditionConstants.ProductName);
+            var submitButton = ElementsRes.IDS_Continue;
+            var cancelButton = ElementsRes.IDS_Exit;
             var heading = "ObsaDex Camtasia";
 
             var viewModel = new ConfirmationDialogViewModel(title, submitButton, cancelButton, heading);

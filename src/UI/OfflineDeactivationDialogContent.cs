@@ -5,7 +5,6 @@ using System.Windows;
 using System.Windows.Controls;
 using WPFCommonFiles.CustomControls;
 using WPFCommonFiles.Extensibility.Dialogs;
-using WPFSharedFiles;
 using WPFSharedFiles.Dialogs;
 using ElementsRes = WPFElementsRes.Properties.Resources;
 

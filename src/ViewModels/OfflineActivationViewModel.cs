@@ -3,7 +3,6 @@ using System.Diagnostics.CodeAnalysis;
 using System.Windows.Input;
 using WPFElementsRes.Properties;
 using WPFSharedFiles.Dialogs;
-using WPFCommonViewModel.Command;
 using EditionConstantsCS;
 
 namespace IdentityIntegration.ViewModels
