@@ -21,8 +21,10 @@ namespace IdentityIntegration.UI
 
         protected override void Invoke(object parameter)
         {
-            // A null ClipboardObject passes null to Clipboard.SetText.
-            Clipboard.SetText(ClipboardObject?.ToString());
+            if (ClipboardObject != null)
+            {
+                Clipboard.SetText(ClipboardObject.ToString());
+            }
         }
     }
 }

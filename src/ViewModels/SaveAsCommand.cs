@@ -52,7 +52,7 @@ namespace IdentityIntegration.ViewModels
                 catch
                 {
                     var content = string.Format(Resources.IDS_License_Save_As_Error, EditionConstantsCS.EditionConstants.ProductName);
-                    _showDialogFunction(content, MessageBoxContentImage.Information);
+                    _showDialogFunction(content, MessageBoxContentImage.Exclamation);
                 }
             }
         }
