@@ -135,9 +135,9 @@ namespace IdentityIntegration
                 {
                     case ActivationErrorCode.PartialUnlock_BufferTooSmall:
                     {
-                        var title = string.Format(Resources.IDS_License_Version_Too_Low, EditionConstantsCS.EditionConstants.ProductName);
+                        var message = string.Format(Resources.IDS_License_Version_Too_Low, EditionConstantsCS.EditionConstants.ProductName);
                         var learnMoreUrl = _urlLauncher.GetRedirectUrl(UrlLauncherTarget.VersionMismatchLearnMore);
-                        _reusableDialogWrapper.ShowModal(_parentWindow, Resources.IDS_Title_License_Version_Too_Low, title, Resources.IDS_KeyInfo_LearnMore, Resources.IDS_OK, MessageBoxContentImage.Information, () => _urlLauncher.LaunchUrl(learnMoreUrl));
+                        _reusableDialogWrapper.ShowModal(_parentWindow, Resources.IDS_Title_License_Version_Too_Low, message, Resources.IDS_KeyInfo_LearnMore, Resources.IDS_OK, MessageBoxContentImage.Information, () => _urlLauncher.LaunchUrl(learnMoreUrl));
                         break;
                     }
                     case ActivationErrorCode.PartialUnlock_MetadataNotSupported:
@@ -161,16 +161,16 @@ namespace IdentityIntegration
                     break;
                     case ActivationErrorCode.PartialUnlock_SoftLimitExceeded:
                     {
-                        var title = string.Format(Resources.IDS_License_Soft_Limit_Exceeded, EditionConstantsCS.EditionConstants.ProductName);
+                        var message = string.Format(Resources.IDS_License_Soft_Limit_Exceeded, EditionConstantsCS.EditionConstants.ProductName);
                         var learnMoreUrl = _urlLauncher.GetRedirectUrl(UrlLauncherTarget.LimitedInstallExceeded);
-                        _reusableDialogWrapper.ShowModal(_parentWindow, Resources.IDS_Title_License_Soft_Limit_Exceeded, title, Resources.IDS_KeyInfo_LearnMore, string.Format(Resources.IDS_Open_Camtasia, EditionConstantsCS.EditionConstants.ProductName), MessageBoxContentImage.Exclamation, () => _urlLauncher.LaunchUrl(learnMoreUrl));
+                        _reusableDialogWrapper.ShowModal(_parentWindow, Resources.IDS_Title_License_Soft_Limit_Exceeded, message, Resources.IDS_KeyInfo_LearnMore, string.Format(Resources.IDS_Open_Camtasia, EditionConstantsCS.EditionConstants.ProductName), MessageBoxContentImage.Exclamation, () => _urlLauncher.LaunchUrl(learnMoreUrl));
                     }
                     break;
                     case ActivationErrorCode.Unlock_HardLimitReached:
                     {
-                        var title = string.Format(Resources.IDS_License_Hard_Limit_Reached, EditionConstantsCS.EditionConstants.ProductName);
+                        var message = string.Format(Resources.IDS_License_Hard_Limit_Reached, EditionConstantsCS.EditionConstants.ProductName);
                         var learnMoreUrl = _urlLauncher.GetRedirectUrl(UrlLauncherTarget.HardLimitReached);
-                        _reusableDialogWrapper.ShowModal(_parentWindow, Resources.IDS_Title_License_Hard_Limit_Reached, title, Resources.IDS_KeyInfo_LearnMore, Resources.IDS_OK, MessageBoxContentImage.Information, () => _urlLauncher.LaunchUrl(learnMoreUrl));
+                        _reusableDialogWrapper.ShowModal(_parentWindow, Resources.IDS_Title_License_Hard_Limit_Reached, message, Resources.IDS_KeyInfo_LearnMore, Resources.IDS_OK, MessageBoxContentImage.Information, () => _urlLauncher.LaunchUrl(learnMoreUrl));
                     }
                     break;
                     case ActivationErrorCode.Reg_InvalidKey:
@@ -181,7 +181,7 @@ namespace IdentityIntegration
                         break;
                     case ActivationErrorCode.Unlock_HostUnreachable:
                     {
-                        var title = string.Format(Resources.IDS_License_Host_Unreachable, EditionConstantsCS.EditionConstants.ProductName);
+                        var message = string.Format(Resources.IDS_License_Host_Unreachable, EditionConstantsCS.EditionConstants.ProductName);
                         var learnMoreUrl = _urlLauncher.GetRedirectUrl(UrlLauncherTarget.HostUnreachable);
                         // The request is produced before the dialog opens, so the offline button
                         // has fixed text to show even if _key changes later.
@@ -189,20 +189,20 @@ namespace IdentityIntegration
                         _registrationGate.GetActivationCertificateRequest(_key, ref activationCertificateRequest);
                         // Buttons are OK, offline activation and learn more; OK has no action
                         // (null).
-                        _reusableDialogWrapper.ShowModal(_parentWindow, Resources.IDS_License_Title_Host_Unreachable, title, Resources.IDS_OK, Resources.IDS_License_Offline_Activation, Resources.IDS_KeyInfo_LearnMore, MessageBoxContentImage.Exclamation, null, () => ActivateOffline(activationCertificateRequest), () => _urlLauncher.LaunchUrl(learnMoreUrl));
+                        _reusableDialogWrapper.ShowModal(_parentWindow, Resources.IDS_License_Title_Host_Unreachable, message, Resources.IDS_OK, Resources.IDS_License_Offline_Activation, Resources.IDS_KeyInfo_LearnMore, MessageBoxContentImage.Exclamation, null, () => ActivateOffline(activationCertificateRequest), () => _urlLauncher.LaunchUrl(learnMoreUrl));
                     }
                     break;
                     case ActivationErrorCode.PartialUnlock_InvalidSystemClock:
                     {
-                        var title = string.Format(Resources.IDS_License_Invalid_System_Clock, EditionConstantsCS.EditionConstants.ProductName);
+                        var message = string.Format(Resources.IDS_License_Invalid_System_Clock, EditionConstantsCS.EditionConstants.ProductName);
                         var learnMoreUrl = _urlLauncher.GetRedirectUrl(UrlLauncherTarget.SystemClockInvalid);
-                        _reusableDialogWrapper.ShowModal(_parentWindow, Resources.IDS_License_Title_Invalid_System_Clock, title, Resources.IDS_KeyInfo_LearnMore, Resources.IDS_OK, MessageBoxContentImage.Information, () => _urlLauncher.LaunchUrl(learnMoreUrl));
+                        _reusableDialogWrapper.ShowModal(_parentWindow, Resources.IDS_License_Title_Invalid_System_Clock, message, Resources.IDS_KeyInfo_LearnMore, Resources.IDS_OK, MessageBoxContentImage.Information, () => _urlLauncher.LaunchUrl(learnMoreUrl));
                     }
                     break;
                     case ActivationErrorCode.Unknown:
                     {
-                        var title = string.Format(Resources.IDS_License_Request_Failed, EditionConstantsCS.EditionConstants.ProductName);
-                        _reusableDialogWrapper.ShowModal(_parentWindow, Resources.IDS_Title_License_Request_Failed, title, MessageBoxContentImage.Information);
+                        var message = string.Format(Resources.IDS_License_Request_Failed, EditionConstantsCS.EditionConstants.ProductName);
+                        _reusableDialogWrapper.ShowModal(_parentWindow, Resources.IDS_Title_License_Request_Failed, message, MessageBoxContentImage.Information);
                     }
                     break;
                     case ActivationErrorCode.Rm_Std_Error:

@@ -33,12 +33,12 @@ namespace IdentityIntegration.UI
         /// </summary>
         private bool ShowConfirmationDialog()
         {
-            var title = string.Format(ElementsRes.IDS_License_Offline_Activation_Cancel_Confirmation, EditionConstantsCS.EditionConstants.ProductName);
+            var message = string.Format(ElementsRes.IDS_License_Offline_Activation_Cancel_Confirmation, EditionConstantsCS.EditionConstants.ProductName);
             var submitButton = ElementsRes.IDS_Continue;
             var cancelButton = ElementsRes.IDS_Exit;
             var heading = "ObsaDex Camtasia";
 
-            var viewModel = new ConfirmationDialogViewModel(title, submitButton, cancelButton, heading);
+            var viewModel = new ConfirmationDialogViewModel(message, submitButton, cancelButton, heading);
 
             var dialogWrapper = new ReusableDialogWrapper();
             return dialogWrapper.ShowModalConfirmationDialog(viewModel, Application.Current.MainWindow);
