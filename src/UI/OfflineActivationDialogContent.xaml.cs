@@ -46,7 +46,7 @@ namespace IdentityIntegration.UI
 
         public OfflineActivationDialogResult ShowDialog()
         {
-            var result = new ReusableDialog(this)
+            var dialog = new ReusableDialog(this)
             {
                 Owner = Application.Current.MainWindow,
                 WindowStartupLocation = WindowStartupLocation.CenterOwner
@@ -55,7 +55,7 @@ namespace IdentityIntegration.UI
             // A null result from ShowDialog, such as when the window is closed, counts as
             // cancelled. The certificate text is returned even on cancel, but callers check
             // DialogResult first.
-            return new OfflineActivationDialogResult(result.ShowDialog() ?? false, _viewModel.LicenseCertificateFromWeb);
+            return new OfflineActivationDialogResult(dialog.ShowDialog() ?? false, _viewModel.LicenseCertificateFromWeb);
         }
 
         private readonly OfflineActivationViewModel _viewModel;

@@ -33,8 +33,8 @@ namespace IdentityIntegration.UI
 
         private void ShowDialog(string message, WPFCommonFiles.DataTypes.MessageBoxContentImage image)
         {
-            var reusableDialog = new ReusableDialogWrapper();
-            reusableDialog.ShowModal(string.Empty, message, image);
+            var dialogWrapper = new ReusableDialogWrapper();
+            dialogWrapper.ShowModal(string.Empty, message, image);
         }
 
         /// <summary>
@@ -47,10 +47,10 @@ namespace IdentityIntegration.UI
             var dialogHeader = string.Format(ElementsRes.IDS_License_Deactivate_Header, "ObsaDex Camtasia");
             var viewModel =
                 new ConfirmationDialogViewModel(message, ElementsRes.IDS_License_Deactivate, ElementsRes.IDS_Cancel, dialogHeader);
-            var reusableDialog = new ReusableDialogWrapper();
+            var dialogWrapper = new ReusableDialogWrapper();
             // Owned by the main window rather than this dialog, so it centres over the
             // application.
-            return reusableDialog.ShowModalConfirmationDialog(viewModel, Application.Current.MainWindow);
+            return dialogWrapper.ShowModalConfirmationDialog(viewModel, Application.Current.MainWindow);
         }
 
         /// <summary>
