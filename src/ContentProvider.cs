@@ -93,18 +93,18 @@ namespace IdentityIntegration
             }
             else
             {
-                var winnerLink = _urlLauncherGate.GetRedirectUrl(UrlLauncherTarget.CamtasiaMaterials);
+                var materialsLink = _urlLauncherGate.GetRedirectUrl(UrlLauncherTarget.CamtasiaMaterials);
                 // Both personal-licence variants format the same materials link; only the resource
                 // strings differ.
                 if (_isSignedIn.Invoke())
                 {
                     content.Headline = Resources.IDS_ThankYou_SignedIn_Headline;
-                    content.BodyText = string.Format(Resources.IDS_ThankYou_SignedIn_BodyText, winnerLink);
+                    content.BodyText = string.Format(Resources.IDS_ThankYou_SignedIn_BodyText, materialsLink);
                 }
                 else
                 {
                     content.Headline = Resources.IDS_ThankYou_SignedOut_Headline;
-                    content.BodyText = string.Format(Resources.IDS_ThankYou_SignedOut_BodyText, winnerLink);
+                    content.BodyText = string.Format(Resources.IDS_ThankYou_SignedOut_BodyText, materialsLink);
                 }
             }
             return content;
