@@ -50,8 +50,8 @@ namespace IdentityIntegration
             // A new controller is built on every call, unlike the trial manager, unlocker and
             // product action, which are reused.
             return new AccountController(productData, userProfile, trialManager, userAction, unlocker, accountListener,
-                contentProvider, signInControlProvider.Invoke(), (IWindowFactory) null, windowFunc, 
-                (IServerAccess) null, server, (IKeyConveyor) null, (IBrowser) null);
+                contentProvider, signInControlProvider.Invoke(), null, windowFunc, 
+                null, server, null, null);
         }
 
         public IProductAction CreateProductAction(IIdentityService identityService, UserProfile userProfile, IRegistrationGate registrationGate, 
